@@ -70,5 +70,25 @@ namespace SolneDor.VAConfigurationTool.Tests
                 Assert.Equal(8, VaConfigurationHelper.GetSelectedNodeImageIndex(unknown));
             }
         }
+
+        [Fact]
+        public void ConfigurationTreeHasCategoryPerTableAndModuleNodePerRow()
+        {
+            var ds = Read(Row("SolneDorLPRConfig", "3", 1, 1), Row("Other", "5", 1, 1));
+            ds.Machine = "M";
+            var tree = Program.CreateTree(ds);
+
+            Assert.Equal(2, tree.Count);
+            Assert.Equal("SolneDorLPRConfig", tree[0].Text);
+            Assert.True(tree[0].IsCategory);
+            var node = Assert.IsType<TreeNodeCS>(Assert.Single(tree[0].Nodes));
+            Assert.Equal("LPR 3", node.Text);
+            Assert.Same(ds.Tables[0].Rows[0], node.MyData);
+            Assert.Equal(ConfigType.LPR, node.MyType);
+            Assert.Equal("M", node.Machine);
+            Assert.False(node.IsPlacebo);
+            Assert.Equal(5, node.ImageIndex);
+            Assert.Equal(9, node.SelectedImageIndex);
+        }
     }
 }
