@@ -8,7 +8,7 @@ namespace SolneDor.VAConfigurationTool
         /// <summary>
         /// MUST EXACTLY MATCH THE INDEX OF ITS IMAGE INSIDE OF VACONFIGFORM.imageListConfigTypes!
         /// </summary>
-        public readonly int ImagexIndex;
+        public readonly int ImageIndex;
         /// <summary>
         /// The ConfigType that belongs to a table name.
         /// </summary>
@@ -29,7 +29,7 @@ namespace SolneDor.VAConfigurationTool
         {
             // Index into the config type image list; the lookup helpers return it for a table
             // name, and an unknown table falls back to index 0.
-            this.ImagexIndex = imageIndex;
+            this.ImageIndex = imageIndex;
             this.ConfigType = type;
             // Tree node image indexes; tables not in the lookup get 4 and 8, which most entries
             // also use.

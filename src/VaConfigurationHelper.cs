@@ -117,7 +117,7 @@ namespace SolneDor.VAConfigurationTool
                 return 0;
             }
 
-            return configurationInfo.ImagexIndex;
+            return configurationInfo.ImageIndex;
         }
 
         public static ConfigType GetConfigTypeByTableName(DataTable t)
